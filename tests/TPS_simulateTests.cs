@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+using Rhino.Geometry;
+using Xunit;
+
+namespace TPSR7GH.Tests
+{
+    public class TPS_simulateTests
+    {
+        // Four lines, so a position of 0.3 picks line 1, 0.6 line 2 and 0.8 line 3.
+        private const string Program = "G0 X0 Y0 Z50\nG1 X100 Y200 Z-10\nG1 X100 Y200 Z-10 A30\nG1 X100 Y200 Z-10 A30 B20";
+
+        private static List<object> Solve(params object[] values)
+        {
+            return new TPS_simulate().Solve(values)[0];
+        }
+
+        private static void AssertBox(object brep, double x0, double y0, double z0, double x1, double y1, double z1)
+        {
+            BoundingBox box = ((Brep)brep).GetBoundingBox(true);
+            Assert.Equal(new[] { x0, y0, z0, x1, y1, z1 }, new[] { box.Min.X, box.Min.Y, box.Min.Z, box.Max.X, box.Max.Y, box.Max.Z }, new Tolerance());
+        }
+
+        private class Tolerance : IEqualityComparer<double>
+        {
+            public bool Equals(double a, double b)
+            {
+                return Math.Abs(a - b) < 1e-6;
+            }
+            public int GetHashCode(double a)
+            {
+                return 0;
+            }
+        }
+
+        [Fact]
+        public void PickedLineGivesTableToolHeadAndGantry()
+        {
+            List<object> solids = Solve(Program, 0.3);
+
+            Assert.Equal(13, solids.Count);
+            AssertBox(solids[0], 0, 0, -50, 1500, 2500, 0);
+            AssertBox(solids[1], 90, 190, -10, 110, 210, 140);
+        }
+
+        [Fact]
+        public void OnlyAAndBTogetherTiltTheTool()
+        {
+            TextWriter commandLine = Console.Out;
+            StringWriter written = new StringWriter();
+            Console.SetOut(written);
+            try
+            {
+                AssertBox(Solve(Program, 0.6)[1], 90, 190, -10, 110, 210, 140);
+                Assert.Equal("", written.ToString());
+
+                BoundingBox tilted = ((Brep)Solve(Program, 0.8)[1]).GetBoundingBox(true);
+                Assert.NotEqual(100.0, tilted.Center.X, 3);
+                Assert.Equal("Line 3 A=30, B=20" + Environment.NewLine, written.ToString());
+            }
+            finally
+            {
+                Console.SetOut(commandLine);
+            }
+        }
+
+        [Theory]
+        [InlineData("G1 Y200 Z-10")]
+        [InlineData("G1 X100 Z-10")]
+        [InlineData("G1 X100 Y200")]
+        public void LineLackingAnAxisGivesNoSolids(string line)
+        {
+            Assert.Empty(Solve(line, 0.0));
+        }
+
+        [Fact]
+        public void PositionOneIsPastTheLastLineAndANegativeOneStaysOnTheFirst()
+        {
+            Assert.Empty(Solve(Program, 1.0));
+            AssertBox(Solve(Program, -0.5)[1], -10, -10, 50, 10, 10, 200);
+        }
+
+        [Fact]
+        public void MissingInputLeavesTheOutputUnset()
+        {
+            Assert.Null(new TPS_simulate().Solve(Program, 0.3, null)[0]);
+        }
+    }
+}
