@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 
 using Rhino.Geometry;
@@ -80,6 +81,12 @@ namespace TPSR7GH.Tests
         {
             Assert.Empty(Solve(Program, 1.0));
             AssertBox(Solve(Program, -0.5)[1], -10, -10, 50, 10, 10, 200);
+        }
+
+        [Fact]
+        public void IconIsA24x24Bitmap()
+        {
+            Assert.Equal(new Size(24, 24), new TPS_simulate().Icon_24x24.Size);
         }
 
         [Fact]
