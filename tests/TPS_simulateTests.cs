@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 
 using Rhino.Geometry;
 using Xunit;
@@ -21,19 +22,8 @@ namespace TPSR7GH.Tests
         private static void AssertBox(object brep, double x0, double y0, double z0, double x1, double y1, double z1)
         {
             BoundingBox box = ((Brep)brep).GetBoundingBox(true);
-            Assert.Equal(new[] { x0, y0, z0, x1, y1, z1 }, new[] { box.Min.X, box.Min.Y, box.Min.Z, box.Max.X, box.Max.Y, box.Max.Z }, new Tolerance());
-        }
-
-        private class Tolerance : IEqualityComparer<double>
-        {
-            public bool Equals(double a, double b)
-            {
-                return Math.Abs(a - b) < 1e-6;
-            }
-            public int GetHashCode(double a)
-            {
-                return 0;
-            }
+            double[] actual = { box.Min.X, box.Min.Y, box.Min.Z, box.Max.X, box.Max.Y, box.Max.Z };
+            Assert.Equal(new[] { x0, y0, z0, x1, y1, z1 }, actual.Select(v => Math.Round(v, 6)));
         }
 
         [Fact]
