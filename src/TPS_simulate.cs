@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 using Rhino;
 using Rhino.Geometry;
@@ -114,32 +115,28 @@ namespace TPSR7GH
                             if (word[0] == 'X')
                             {
                                 string number = word.Remove(0, 1);
-                                // X counts as set only when its number parses.
-                                if (Double.TryParse(number, out x)) setx = true;
+                                // An axis counts as set only when its number parses, with a decimal point whatever the culture.
+                                if (Double.TryParse(number, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x)) setx = true;
                             }
                             if (word[0] == 'Y')
                             {
                                 string number = word.Remove(0, 1);
-                                Double.TryParse(number, out y);
-                                sety = true;
+                                if (Double.TryParse(number, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y)) sety = true;
                             }
                             if (word[0] == 'Z')
                             {
                                 string number = word.Remove(0, 1);
-                                Double.TryParse(number, out z);
-                                setz = true;
+                                if (Double.TryParse(number, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out z)) setz = true;
                             }
                             if (word[0] == 'B')
                             {
                                 string number = word.Remove(0, 1);
-                                Double.TryParse(number, out b);
-                                setb = true;
+                                if (Double.TryParse(number, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out b)) setb = true;
                             }
                             if (word[0] == 'A')
                             {
                                 string number = word.Remove(0, 1);
-                                Double.TryParse(number, out a);
-                                seta = true;
+                                if (Double.TryParse(number, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out a)) seta = true;
                             }
                         }
                     }

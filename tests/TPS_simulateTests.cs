@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 
 using Rhino.Geometry;
 using Xunit;
@@ -34,6 +36,21 @@ namespace TPSR7GH.Tests
             Assert.Equal(13, solids.Count);
             AssertBox(solids[0], 0, 0, -50, 1500, 2500, 0);
             AssertBox(solids[1], 90, 190, -10, 110, 210, 140);
+        }
+
+        [Fact]
+        public void DecimalPointsParseUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                AssertBox(Solve("G1 X100.5 Y200.5 Z-10.5", 0.0)[1], 90.5, 190.5, -10.5, 110.5, 210.5, 139.5);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
