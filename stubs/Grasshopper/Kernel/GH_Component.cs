@@ -76,9 +76,9 @@ namespace Grasshopper.Kernel
             {
                 inputs[i] = i < values.Length ? values[i] : defaults[i];
             }
-            GH_DataAccess access = new GH_DataAccess(inputs, new List<object>[outputCount]);
-            SolveInstance(access);
-            return access.Outputs;
+            List<object>[] outputs = new List<object>[outputCount];
+            SolveInstance(new GH_DataAccess(inputs, outputs));
+            return outputs;
         }
 
         public class GH_InputParamManager

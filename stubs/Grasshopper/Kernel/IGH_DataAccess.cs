@@ -23,14 +23,6 @@ namespace Grasshopper.Kernel
             this.outputs = outputs;
         }
 
-        internal List<object>[] Outputs
-        {
-            get
-            {
-                return outputs;
-            }
-        }
-
         /// <summary>
         /// Gives false, and leaves destination as it is, for an input that has no data.
         /// </summary>
