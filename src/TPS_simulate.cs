@@ -95,7 +95,7 @@ namespace TPSR7GH
                     // Scaling the 0–1 position by the line count picks a line. With 4 lines, 0.6
                     // gives 2.4, which truncates to line 2. A position of exactly 1.0 gives line
                     // 4, which fails the range check below, so the result is empty.
-                    double posperline = pos / (1.0 / (double)lines.Length);
+                    double posperline = pos / (1.0 / lines.Length);
 
                     line = (int)posperline;
                 }
