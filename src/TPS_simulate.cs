@@ -142,7 +142,7 @@ namespace TPSR7GH
                     }
                     // X, Y and Z must all appear on the chosen line. Values are not carried over
                     // from earlier lines, so a line giving only some axes yields an empty list.
-                    if (setx && sety != false && setz)
+                    if (setx && sety && setz)
                     {
                         Point3d point = new Point3d(x, y, z);
                         if (point.IsValid)
